@@ -16,7 +16,7 @@ namespace Seldatro
         /// WEB_ROOT strips "/api/" from this, so with no such segment it returns the root
         /// unchanged.
         /// </summary>
-        private const string API_ROOT = "https://portal.example/app/wp-json/mobile-app/v1/";
+        private static readonly string API_ROOT = Environment.GetEnvironmentVariable("SELDATRO_API_ROOT") ?? "https://portal.example/app/wp-json/mobile-app/v1/";
         
         public static string WEB_ROOT
         {
