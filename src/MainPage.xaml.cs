@@ -29,9 +29,9 @@ namespace Seldatro
             ShowNotification(evtData.Title, evtData.Message, evtData.URL);
         }
 
-        void ShowNotification(string title, string message, string uRL)
+        void ShowNotification(string title, string message, string url)
         { 
-            WebViewElement.Source = uRL;
+            WebViewElement.Source = url;
         }
 
 
