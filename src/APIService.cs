@@ -56,14 +56,6 @@ namespace Seldatro
             try
             {
                 var response = await HttpClient.GetAsync(endPoint);
-                // These settings and the string read here do not affect the result;
-                // ResolveResponse reads the body itself.
-                JsonSerializerSettings Serializer = new JsonSerializerSettings
-                {
-                    
-                    ContractResolver = new TitleCaseContractResolver()
-                };
-                var resultString = await response.Content.ReadAsStringAsync();
                 var result = await ResolveResponse<T>(response);
                 result.EndPoint = endPoint;
                 return result;
